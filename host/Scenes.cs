@@ -10,7 +10,8 @@ public static class Scenes
 	{
 		Engine.scenes["title"] = Title;
 		Engine.scenes["ads"] = () => new GameObject("Ads", typeof(Ads));
-		Engine.scenes["game"] = () => { };
+		Engine.scenes["game"] = Game;
+		Engine.scenes["game_over"] = GameOver;
 	}
 
 	static void Title()
@@ -25,5 +26,38 @@ public static class Scenes
 			prefabs.AddComponent<PrefabLoad>().prefab = Engine.Prefab("Audio - " + sound, typeof(AudioSource), typeof(Mute), typeof(DontDestroyOnLoad));
 		}
 		prefabs.AddComponent<PrefabLoad>().prefab = Engine.Prefab("PlayTime", typeof(PlayTime), typeof(DontDestroyOnLoad));
+	}
+
+	static void Game()
+	{
+		new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" }.transform.position = new Vector3(0, 0, -10);
+		new GameObject("Globals", typeof(GlobalsReset), typeof(SpeedIncrease));
+		new GameObject("Quad - Background", typeof(Renderer), typeof(BackgroundScroll)).GetComponent<BackgroundScroll>().scrollSpeed = 2;
+		var player = new GameObject("Sprite - Player", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(Controls), typeof(Crash), typeof(ScreenAlignment));
+		player.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;
+		player.GetComponent<Rigidbody2D>().gravityScale = 1;
+		player.GetComponent<Controls>().boostPower = 750;
+		foreach (var flame in new[] { new GameObject("Sprite - Flame", typeof(SpriteRenderer), typeof(FlameNormal), typeof(FlameFlicker)),
+			new GameObject("Sprite - Flame Boost", typeof(SpriteRenderer), typeof(FlameBoost), typeof(FlameFlicker)) })
+		{
+			flame.GetComponent<SpriteRenderer>().enabled = false;
+			flame.transform.parent = player.transform;
+		}
+		new GameObject("Audio - Jetpack", typeof(AudioSource), typeof(JetpackNoise)).GetComponent<AudioSource>().mute = true;
+		new GameObject("Audio - Alarm", typeof(AudioSource)).GetComponent<AudioSource>().mute = true;
+		new GameObject("Audio - Crash", typeof(AudioSource), typeof(Mute));
+		new GameObject("Image - Oxygen Meter", typeof(Image), typeof(RectTransform), typeof(OxygenMeter));
+		new GameObject("Image - Boost Meter", typeof(Image), typeof(RectTransform), typeof(BoostMeter));
+		new GameObject("Text - Distance", typeof(Text), typeof(DistanceCounter));
+		new GameObject("Text - Debug1", typeof(Text), typeof(Debug1));
+		new GameObject("Text - Debug2", typeof(Text), typeof(Debug2));
+	}
+
+	static void GameOver()
+	{
+		new GameObject("Text - Final Score", typeof(Text), typeof(FinalScore));
+		new GameObject("Text - High Score", typeof(Text), typeof(HighScore));
+		new GameObject("Text - Message", typeof(Text), typeof(GameOverMessage));
+		new GameObject("Screen", typeof(ScreenClick));
 	}
 }

@@ -16,7 +16,8 @@ public class Debug2 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-
+		text.text = "BaseSpeed: " + GlobalVariables.baseSpeed.ToString("F2") + " ... PlayTime: "
+			+ GlobalVariables.playTime.ToString("F1");
 	
 	}
 }

@@ -31,6 +31,21 @@ public class GameTests
 		return output.ToString();
 	}
 
+	// Goes from the title into a round, with no ad; the round starts in the next frame.
+	void StartRound()
+	{
+		GlobalVariables.playTime = 0;
+		Run("wait 1", "click Button - Play");
+	}
+
+	static GameObject Find(string name) => GameObject.Find(name);
+
+	static bool Shown(string name) => Find(name).GetComponent<SpriteRenderer>().enabled;
+
+	static bool Muted(string name) => Find(name).GetComponent<AudioSource>().mute;
+
+	static float Width(string name) => Find(name).GetComponent<RectTransform>().offsetMax.x;
+
 	[Fact]
 	public void Title_ShowsTheSavedBestAndTheVersion()
 	{
@@ -63,7 +78,7 @@ public class GameTests
 		SceneManager.LoadScene("title");
 		shown = Run("wait 1", "click Button - Play");
 		Assert.DoesNotContain("ad:", shown);
-		Assert.EndsWith("scene: game" + Environment.NewLine, shown);
+		Assert.Contains("scene: game", shown);
 
 		Run("wait 120");
 		SceneManager.LoadScene("title");
@@ -94,5 +109,100 @@ public class GameTests
 		Run("wait 1");
 		Assert.True(GameObject.Find("Toggle - Mute").GetComponent<Toggle>().isOn);
 		Assert.Contains("sound: Audio - Select(Clone)", Run("click Toggle - Mute", "wait 1", "click Button - Play"));
+	}
+
+	[Fact]
+	public void RoundStart_ResetsTheRoundAndHangsThePlayerAtTheLeft()
+	{
+		GlobalVariables.speedModifier = 0.5f;
+		GlobalVariables.invincible = true;
+		GlobalVariables.boostReady = false;
+		GlobalVariables.currentDistance = 500;
+		StartRound();
+		Assert.Contains("Text - Debug1: SpeedMod: 1.00 ... Invincible: False ... BoostReady: True", Run("wait 2"));
+		Assert.InRange(GlobalVariables.currentDistance, 4f, 5f);
+		Vector3 position = Find("Sprite - Player").transform.position;
+		Assert.Equal(-7.467f, position.x, 0.001f);
+		Assert.Equal(0f, position.y);
+	}
+
+	[Fact]
+	public void Ascend_ClimbsOnARightTouchOrUpWithTheFlameAndTheJetpackSound()
+	{
+		StartRound();
+		Run("touch 1000 360 1");
+		Transform player = Find("Sprite - Player").transform;
+		float top = player.position.y;
+		Assert.True(top > 1);
+		Assert.Equal(RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezeRotation, player.GetComponent<Rigidbody2D>().constraints);
+		Assert.True(Shown("Sprite - Flame"));
+		Assert.False(Muted("Audio - Jetpack"));
+
+		Run("wait 2");
+		Assert.True(player.position.y < top);
+		Assert.False(Shown("Sprite - Flame"));
+		Assert.True(Muted("Audio - Jetpack"));
+
+		float falling = player.GetComponent<Rigidbody2D>().velocity.y;
+		Run("hold UpArrow 1");
+		Assert.True(player.GetComponent<Rigidbody2D>().velocity.y > falling + 4);
+		Assert.True(Shown("Sprite - Flame"));
+		Assert.False(Muted("Audio - Jetpack"));
+
+		GlobalVariables.muted = true;
+		Run("hold UpArrow 1");
+		Assert.True(Muted("Audio - Jetpack"));
+	}
+
+	[Fact]
+	public void Boost_NeedsAFullMeterAndTriplesTheSpeedFor1Point5Seconds()
+	{
+		StartRound();
+		Run("wait 1", "hold Space 0.1");
+		Assert.Equal(3f, GlobalVariables.speedModifier);
+		Assert.True(Shown("Sprite - Flame Boost"));
+		Assert.Equal(0f, Width("Image - Boost Meter"));
+		Run("wait 1.3");
+		Assert.Equal(3f, GlobalVariables.speedModifier);
+		Run("wait 0.2");
+		Assert.Equal(1f, GlobalVariables.speedModifier);
+		Assert.False(Shown("Sprite - Flame Boost"));
+
+		Run("wait 2", "hold Space 0.1");
+		Assert.Equal(1f, GlobalVariables.speedModifier);
+		Assert.InRange(Width("Image - Boost Meter"), 20f, 40f);
+
+		Run("wait 9");
+		Assert.Equal(120f, Width("Image - Boost Meter"));
+		Image meter = Find("Image - Boost Meter").GetComponent<Image>();
+		bool shown = meter.enabled;
+		Run("wait 0.1");
+		Assert.NotEqual(shown, meter.enabled);
+		Run("touch 200 360 0.1");
+		Assert.Equal(3f, GlobalVariables.speedModifier);
+	}
+
+	[Fact]
+	public void Distance_AndTheBackgroundGoWithTheSpeedThatRisesEvery12Seconds()
+	{
+		StartRound();
+		Run("wait 1");
+		float distance = GlobalVariables.currentDistance;
+		Material background = Find("Quad - Background").GetComponent<Renderer>().material;
+		float offset = background.mainTextureOffset.x;
+		string shown = Run("wait 12");
+		Assert.Equal(1.2f, GlobalVariables.baseSpeed, 0.001f);
+		Assert.InRange(GlobalVariables.currentDistance - distance, 2 * 12 * 1.1f, 2 * 12 * 1.2f);
+		Assert.Contains("Text - Distance: " + GlobalVariables.currentDistance.ToString("F1") + "m", shown);
+		Assert.Equal((GlobalVariables.currentDistance - distance) / 100, background.mainTextureOffset.x - offset, 0.0001f);
+	}
+
+	[Fact]
+	public void DebugTexts_ShowTheRoundsValuesEveryFrame()
+	{
+		StartRound();
+		string shown = Run("wait 1", "hold Space 0.1");
+		Assert.Contains("Text - Debug1: SpeedMod: 3.00 ... Invincible: False ... BoostReady: False", shown);
+		Assert.Contains("Text - Debug2: BaseSpeed: 1.10 ... PlayTime: " + GlobalVariables.playTime.ToString("F1"), shown);
 	}
 }
