@@ -51,6 +51,47 @@ public static class Scenes
 		new GameObject("Text - Distance", typeof(Text), typeof(DistanceCounter));
 		new GameObject("Text - Debug1", typeof(Text), typeof(Debug1));
 		new GameObject("Text - Debug2", typeof(Text), typeof(Debug2));
+		var rubbleA = Engine.Prefab("Sprite - Rubble A", typeof(SpriteRenderer), typeof(RubbleMovement), typeof(DestroyCall));
+		var rubbleB = Engine.Prefab("Sprite - Rubble B", typeof(SpriteRenderer), typeof(RubbleMovement), typeof(DestroyCall));
+		Spawner("Spawner - Asteroids", Asteroid("Sprite - Asteroid", rubbleA, rubbleB, false), 1, 2, 0, 2);
+		Spawner("Spawner - Asteroids Diagonal", Asteroid("Sprite - Asteroid Diagonal", rubbleA, rubbleB, true), 1, 2, 1, 0);
+		Spawner("Spawner - Oxygen", Item("Sprite - Oxygen", typeof(Oxygen)), 4, 8, 0, 0);
+		Spawner("Spawner - Fuel", Item("Sprite - Fuel", typeof(Fuel)), 6, 10, 0, 0);
+	}
+
+	static void Spawner(string name, GameObject prefab, float intervalMin, float intervalMax, int start, int stop)
+	{
+		var spawner = new GameObject(name).AddComponent<Instantiation>();
+		spawner.spawnItem = prefab;
+		spawner.intervalMin = intervalMin;
+		spawner.intervalMax = intervalMax;
+		spawner.start = start;
+		spawner.stop = stop;
+	}
+
+	static GameObject Asteroid(string name, GameObject rubbleA, GameObject rubbleB, bool diagonal)
+	{
+		var asteroid = Engine.Prefab(name, typeof(SpriteRenderer), typeof(CircleCollider2D), typeof(AsteroidMovement), typeof(Explosion), typeof(DestroyCall));
+		asteroid.tag = "Asteroid";
+		var movement = asteroid.GetComponent<AsteroidMovement>();
+		movement.speedMin = 3;
+		movement.speedMax = 6;
+		movement.rotationMin = -90;
+		movement.rotationMax = 90;
+		movement.bMovement = diagonal;
+		var explosion = asteroid.GetComponent<Explosion>();
+		explosion.rubbleA = rubbleA;
+		explosion.rubbleB = rubbleB;
+		explosion.rubbleSize = 0.3f;
+		return asteroid;
+	}
+
+	static GameObject Item(string name, System.Type pickup)
+	{
+		var item = Engine.Prefab(name, typeof(SpriteRenderer), typeof(CircleCollider2D), typeof(ItemMovement), pickup, typeof(DestroyCall));
+		item.GetComponent<CircleCollider2D>().isTrigger = true;
+		item.GetComponent<ItemMovement>().speed = 3;
+		return item;
 	}
 
 	static void GameOver()

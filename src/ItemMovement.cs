@@ -7,6 +7,6 @@ public class ItemMovement : MonoBehaviour
 	 void Update()
 	{
 		// Items move left in step with world speed, so a boost or crash slowdown scales them too.
-		transform.Translate(-speed * GlobalVariables.speedModifier * GlobalVariables.baseSpeed * Time.deltaTime, 0, 0);
+		transform.Translate(new Vector3(-speed * GlobalVariables.speedModifier * GlobalVariables.baseSpeed * Time.deltaTime, 0, 0), Space.World);
 	}
 }

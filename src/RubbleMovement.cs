@@ -19,6 +19,7 @@ public class RubbleMovement : MonoBehaviour
 
 		xTranslation = RandomNegate(randomizer);
 		yTranslation = RandomNegate(speed - randomizer);
+		transform.localScale *= GlobalVariables.currentRubbleSize;
 	}
 
 	 void Update()

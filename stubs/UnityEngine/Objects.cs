@@ -141,8 +141,6 @@ namespace UnityEngine
 
 		public void Translate(Vector3 translation) => Translate(translation, Space.Self);
 
-		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-
 		public void Translate(Vector3 translation, Space relativeTo) => position += relativeTo == Space.World ? translation : Turn(translation);
 
 		public void Rotate(Vector3 eulers) => angle += eulers.z;
