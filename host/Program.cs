@@ -48,10 +48,10 @@ public static class Program
 				seconds = float.Parse(words[3]);
 				Input.touches = new[] { new Touch { position = new Vector2(float.Parse(words[1]), float.Parse(words[2])) } };
 			}
-			else if (line == "click" || words[0] == "click" && GameObject.Find(line.Substring(6)))
+			else if (words[0] == "click")
 			{
+				Input.clicked = line == "click" ? null : GameObject.Find(line.Substring(6)) ?? throw new ArgumentException();
 				Input.mouseDown = true;
-				Input.clicked = line == "click" ? null : GameObject.Find(line.Substring(6));
 				seconds = Time.deltaTime;
 			}
 			else if (line == "look")

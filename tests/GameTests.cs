@@ -6,7 +6,7 @@ using Xunit;
 // The engine's state is static.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class GameTests
+public class GameTests : IDisposable
 {
 	readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
 	readonly StringWriter output = new();
@@ -19,6 +19,8 @@ public class GameTests
 		Console.SetOut(output);
 		Program.Start();
 	}
+
+	public void Dispose() => File.Delete(prefs);
 
 	// Runs the commands as typed into the start program and returns what it printed.
 	string Run(params string[] lines)

@@ -16,6 +16,7 @@ namespace UnityEngine
 		internal static readonly List<Timer> routines = new();
 		internal static readonly List<Object> doomed = new();
 		internal static string pending;
+		static int frames;
 		static readonly HashSet<(Collider2D, Collider2D)> touching = new();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new();
 
@@ -49,8 +50,6 @@ namespace UnityEngine
 		public static void Start(string name)
 		{
 			objects.ForEach(o => o.keep = false);
-			Input.keys.Clear();
-			Input.touches = new Touch[0];
 			Load(name);
 		}
 
@@ -99,7 +98,7 @@ namespace UnityEngine
 		// One frame of 0.02 s; true when it ends with a scene load.
 		public static bool Step()
 		{
-			Time.time += Time.deltaTime;
+			Time.time = ++frames * Time.deltaTime;
 			List<MonoBehaviour> behaviours = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
 			foreach (MonoBehaviour b in behaviours.Where(b => !b.started))
 			{
