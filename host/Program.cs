@@ -78,9 +78,9 @@ public static class Program
 		Input.mouseDown = false;
 		Input.clicked = null;
 		// A scene loaded in the last frame is shown once its first frame has run.
-		if (loaded)
+		while (loaded)
 		{
-			Engine.Step();
+			loaded = Engine.Step();
 		}
 		Console.WriteLine("scene: " + Engine.scene);
 		foreach (GameObject o in Engine.objects)

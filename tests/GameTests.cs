@@ -35,8 +35,8 @@ public class GameTests : IDisposable
 
 	readonly Dictionary<string, GameObject> prefabs = new();
 
-	// Goes from the title into a round, with no ad; the round starts in the next frame. Unless
-	// spawning, the spawners are taken out, keeping their prefabs, so that nothing comes by chance.
+	// Goes from the title into a round, with no ad. Unless spawning, the spawners are taken out,
+	// keeping their prefabs, so that nothing comes by chance.
 	void StartRound(bool spawning = false)
 	{
 		GlobalVariables.playTime = 0;
