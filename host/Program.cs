@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -83,12 +84,9 @@ public static class Program
 			loaded = Engine.Step();
 		}
 		Console.WriteLine("scene: " + Engine.scene);
-		foreach (GameObject o in Engine.objects)
+		foreach (Text text in Engine.objects.Select(o => o.GetComponent<Text>()).Where(text => text != null))
 		{
-			if (o.GetComponent<Text>() != null)
-			{
-				Console.WriteLine(o.name + ": " + o.GetComponent<Text>().text);
-			}
+			Console.WriteLine(text.gameObject.name + ": " + text.text);
 		}
 	}
 
