@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Spawns rubble pieces when destroyed, but only if the sprite was on screen during the last
-/// Update.
+/// Update and its scene is not unloading.
 /// </summary>
 public class Explosion : MonoBehaviour
 {
@@ -34,7 +34,7 @@ public class Explosion : MonoBehaviour
 	
 	 void OnDestroy()
 	{
-		if(isVisible)
+		if(isVisible && gameObject.scene.isLoaded)
 		{	
 			// Each pass spawns one rubbleA and one rubbleB, so 5 passes give 10 pieces; the count
 			// compares as a float.

@@ -5,8 +5,8 @@ public class ScreenClick : MonoBehaviour
 {
 	void Update ()
 	{
-		// Any touch or left click goes back to the title.
-		if( Input.touchCount > 0 || Input.GetMouseButtonDown(0))
+		// A new touch or a left click goes back to the title.
+		if( (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began) || Input.GetMouseButtonDown(0))
 		{
             SFX.Play("Cancel");
 			SceneManager.LoadScene("title");

@@ -366,7 +366,9 @@ public class GameTests : IDisposable
 	public void GameOver_ShowsTheScoreTheBestAndAMessageAndAClickGoesToTheTitle()
 	{
 		StartRound();
-		string shown = Run("wait 53");
+		// A finger held down from the round on is no new tap.
+		Run("wait 51");
+		string shown = Run("touch 1000 360 2");
 		string score = GlobalVariables.currentDistance.ToString("F1") + "m";
 		Assert.Contains("Text - Final Score: " + score, shown);
 		Assert.Contains("Text - High Score: HIGH SCORE: " + score, shown);

@@ -16,6 +16,7 @@ namespace UnityEngine
 		internal static readonly List<Timer> routines = new();
 		internal static readonly List<Object> doomed = new();
 		internal static string pending;
+		internal static bool unloading;
 		static int frames;
 		static readonly HashSet<(Collider2D, Collider2D)> touching = new();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new();
@@ -58,7 +59,12 @@ namespace UnityEngine
 			pending = null;
 			doomed.Clear();
 			touching.Clear();
-			foreach (GameObject o in objects.Where(o => !o.keep))
+			// The scene's objects hear OnDestroy as it unloads; what they make then stays on.
+			List<GameObject> unloaded = objects.Where(o => !o.keep).ToList();
+			unloading = true;
+			unloaded.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList().ForEach(b => Call(b, "OnDestroy"));
+			unloading = false;
+			foreach (GameObject o in unloaded)
 			{
 				o.destroyed = true;
 				o.components.ForEach(c => c.destroyed = true);
@@ -136,6 +142,8 @@ namespace UnityEngine
 			}
 			doomed.Clear();
 			Sweep();
+			// A finger that was down this frame is held, no longer new, in the next.
+			for (int i = 0; i < Input.touches.Length; i++) Input.touches[i].phase = TouchPhase.Stationary;
 			if (pending == null) return false;
 			Load(pending);
 			return true;
@@ -197,9 +205,12 @@ namespace UnityEngine
 
 	public enum KeyCode { Space, UpArrow }
 
+	public enum TouchPhase { Began, Stationary }
+
 	public struct Touch
 	{
 		public Vector2 position;
+		public TouchPhase phase;
 	}
 
 	public static class Input
@@ -211,6 +222,8 @@ namespace UnityEngine
 		public static GameObject clicked;
 
 		public static int touchCount => touches.Length;
+
+		public static Touch GetTouch(int index) => touches[index];
 
 		public static bool GetKey(KeyCode key) => keys.Contains(key);
 
@@ -257,5 +270,10 @@ namespace UnityEngine.SceneManagement
 	public static class SceneManager
 	{
 		public static void LoadScene(string sceneName) => Engine.pending = sceneName;
+	}
+
+	public struct Scene
+	{
+		public bool isLoaded;
 	}
 }

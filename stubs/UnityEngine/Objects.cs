@@ -42,6 +42,8 @@ namespace UnityEngine
 		internal readonly List<Component> components = new();
 		internal bool keep;
 
+		public SceneManagement.Scene scene => new SceneManagement.Scene { isLoaded = !Engine.unloading };
+
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
