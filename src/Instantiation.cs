@@ -66,7 +66,7 @@ public class Instantiation : MonoBehaviour
             yield return new WaitForSeconds(Random.Range(intervalMin*GlobalVariables.baseSpeed, intervalMax*GlobalVariables.baseSpeed));
             // Spawns at x = 20 with the integer Range overload, so y is a whole number from
             // -yRange to yRange - 1.
-            GameObject instantiatedObject = (GameObject)Instantiate(spawnItem, new Vector3(20, Random.Range(-yRange, yRange), -1), Quaternion.Euler(0, 0, Random.Range(0, 360)));
+            Instantiate(spawnItem, new Vector3(20, Random.Range(-yRange, yRange), -1), Quaternion.Euler(0, 0, Random.Range(0, 360)));
         } 
     }
 }
