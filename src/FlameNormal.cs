@@ -33,7 +33,6 @@ public class FlameNormal : MonoBehaviour
 		{
 			int count = 0;
 
-			count = 0;
 			foreach (Touch touch in Input.touches)
 			{
 				if(touch.position.x > Screen.width/2)
@@ -88,7 +87,7 @@ public class FlameNormal : MonoBehaviour
         }
 
         // The FreezeAll constraint marks the crash spin.
-        if(rb.constraints == (RigidbodyConstraints2D.FreezeAll) && hasMoved)
+        if(rb.constraints == RigidbodyConstraints2D.FreezeAll && hasMoved)
         {
             srend.enabled = false;
         }

@@ -27,7 +27,6 @@ public class JetpackNoise : MonoBehaviour
 		{
 			int count = 0;
 			
-			count = 0;
 			foreach (Touch touch in Input.touches)
 			{
 				if(touch.position.x > Screen.width/2)
@@ -57,7 +56,7 @@ public class JetpackNoise : MonoBehaviour
 			{
 				firstInput = true;
 			}
-			if(player_rigidbody2D.constraints != (RigidbodyConstraints2D.FreezeAll))
+			if(player_rigidbody2D.constraints != RigidbodyConstraints2D.FreezeAll)
 			{
 				audio.mute = false; 
 			}
