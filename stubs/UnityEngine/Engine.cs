@@ -60,18 +60,24 @@ namespace UnityEngine
 			doomed.Clear();
 			touching.Clear();
 			// The scene's objects hear OnDestroy as it unloads; what they make then stays on.
-			List<GameObject> unloaded = objects.Where(o => !o.keep).ToList();
 			unloading = true;
-			unloaded.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList().ForEach(b => Call(b, "OnDestroy"));
+			objects.Where(o => !o.keep).ToList().ForEach(DestroyNow);
 			unloading = false;
-			foreach (GameObject o in unloaded)
-			{
-				o.destroyed = true;
-				o.components.ForEach(c => c.destroyed = true);
-			}
 			Sweep();
 			scene = name;
 			scenes[name]();
+		}
+
+		static void DestroyNow(Object o)
+		{
+			List<Component> parts = o is GameObject g ? g.components : new List<Component> { (Component)o };
+			parts.OfType<MonoBehaviour>().ToList().ForEach(b => Call(b, "OnDestroy"));
+			parts.ForEach(c => c.destroyed = true);
+			o.destroyed = true;
+			if (o is Component part)
+			{
+				part.gameObject.components.Remove(part);
+			}
 		}
 
 		static void Sweep()
@@ -131,14 +137,7 @@ namespace UnityEngine
 			}
 			foreach (Object o in doomed.ToList().Where(o => !o.destroyed))
 			{
-				List<Component> parts = o is GameObject g ? g.components : new List<Component> { (Component)o };
-				parts.OfType<MonoBehaviour>().ToList().ForEach(b => Call(b, "OnDestroy"));
-				parts.ForEach(c => c.destroyed = true);
-				o.destroyed = true;
-				if (o is Component part)
-				{
-					part.gameObject.components.Remove(part);
-				}
+				DestroyNow(o);
 			}
 			doomed.Clear();
 			Sweep();
